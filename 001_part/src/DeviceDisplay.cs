@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class DeviceDisplay : MonoBehaviour {
+  /// <summary>
+  /// Static, so callable without an instance; the value is always 1.
+  /// </summary>
+  public static int scaleFactor {
+    get {
+      var x = 1;
+
+      return x;
+    }
+  }
+}
