@@ -149,8 +149,8 @@ public class EasyCardsAI : CardsAI {
 		}
 		if(index.Count >= 1)
 		{
-			// With a single three left to choose, any three is picked at random.
-			int rnd1 = index[Random.Range(0, index.Count)];
+			// A single three thrown is the three of spades.
+			int rnd1 = index.Find(i => cardsInHand[i].getSuit() == Card.CardSuit.Spade);
 
 			index.Remove(rnd1);
 

@@ -188,7 +188,6 @@ public class GameController : MonoBehaviour
         rightPointsSaved = false;
         topPointsSaved = false;
         bottomPointsSaved = false;
-        roundPoints.Clear();
         pointsTableShowing = false;
 
         // Makes Update wait for the new deal and pick the starting seat from the last round.
@@ -515,8 +514,7 @@ public class GameController : MonoBehaviour
         int counter = 0;
         foreach (PlayerPoints p in points)
         {
-            // Every player at 31 or more triggers the stats update, so several winners each add a
-            // game played.
+            // The first player at 31 or more ends the game; the stats are updated once.
             if (p.score >= 31)
             {
                 nextRoundText.text = "Won(" + p.player + ")";
@@ -555,6 +553,7 @@ public class GameController : MonoBehaviour
 
 
                 gameOver = true;
+                break;
             }
             counter++;
         }

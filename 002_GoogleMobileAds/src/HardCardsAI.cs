@@ -96,7 +96,7 @@ public class HardCardsAI : CardsAI {
 
     /// <summary>
     /// Opening play with the threes. Three or four threes are always thrown, a pair half the time,
-    /// and otherwise one three picked at random. The list is empty when the hand holds no three.
+    /// and otherwise the three of spades alone. The list is empty when the hand holds no three.
     /// </summary>
     public override List<Card> ThrowThreeOfSpades() {
         List<Card> list = new List<Card>();
@@ -193,7 +193,7 @@ public class HardCardsAI : CardsAI {
         }
 
         if (list2.Count >= 1) {
-            int num12 = list2[UnityEngine.Random.Range(0, list2.Count)];
+            int num12 = list2.Find(i => this.cardsInHand[i].getSuit() == Card.CardSuit.Spade);
             list2.Remove(num12);
             Card item10 = this.cardsInHand[num12];
             list.Add(item10);

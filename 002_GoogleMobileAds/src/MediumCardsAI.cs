@@ -96,8 +96,8 @@ public class MediumCardsAI : CardsAI {
 
     /// <summary>
     /// Opening play with the threes. With three or more, half the time it throws three including
-    /// the spade. Otherwise it throws a pair with the spade half the time, or else one three picked
-    /// at random. A hand of four threes never throws all four.
+    /// the spade. Otherwise it throws a pair with the spade half the time, or else the three of
+    /// spades alone. A hand of four threes never throws all four.
     /// </summary>
     public override List<Card> ThrowThreeOfSpades()
     {
@@ -171,7 +171,7 @@ public class MediumCardsAI : CardsAI {
 
         if (list2.Count >= 1)
         {
-            int num12 = list2[UnityEngine.Random.Range(0, list2.Count)];
+            int num12 = list2.Find(i => this.cardsInHand[i].getSuit() == Card.CardSuit.Spade);
             list2.Remove(num12);
             Card item10 = this.cardsInHand[num12];
             list.Add(item10);

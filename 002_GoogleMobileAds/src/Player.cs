@@ -251,6 +251,7 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	public void ThrowClicked() {
 		this.myNameText.color = new Color (1, 1, 1);
+		this.myTurn = false;
 		foreach (Card card in cardsInHand) {
 			card.InputLocked = true;
 		}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Table : MonoBehaviour {
     private int lastCount;  //adds last count
-    private Card.CardNumber lastNumber; //adds last number
+    private Card.CardNumber lastNumber = (Card.CardNumber)(-1); //adds last number, below Three while the table is empty
     private float lastAngle; //adds last angle
     private List<Card> cardsInTable; //cards currently on the table
     private int pass; //counts consecutive passes
