@@ -22,6 +22,7 @@ public static class Program
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             string refused = Command(line.Trim());
+            Console.WriteLine();
             Console.WriteLine(refused ?? Screen());
         }
     }
