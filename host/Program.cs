@@ -49,7 +49,7 @@ public static class Program
         return refused;
     }
 
-    public static void RunUntilReady()
+    static void RunUntilReady()
     {
         string scene = Engine.SceneName;
         do
