@@ -30,7 +30,7 @@ namespace UnityEngine
     {
         public Sprite(float width, float height)
         {
-            bounds = new Bounds(Vector3.zero, new Vector3(width, height, 0));
+            bounds = new Bounds { size = new Vector3(width, height, 0) };
         }
 
         public Bounds bounds { get; private set; }

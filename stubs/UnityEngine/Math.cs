@@ -121,27 +121,17 @@ namespace UnityEngine
         public float r;
         public float g;
         public float b;
-        public float a;
 
         public Color(float r, float g, float b)
         {
             this.r = r;
             this.g = g;
             this.b = b;
-            a = 1;
         }
     }
 
     public struct Bounds
     {
-        public Bounds(Vector3 center, Vector3 size)
-        {
-            this.center = center;
-            this.size = size;
-        }
-
-        public Vector3 center { get; set; }
-
-        public Vector3 size { get; set; }
+        public Vector3 size { get; internal set; }
     }
 }
