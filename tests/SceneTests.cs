@@ -42,6 +42,11 @@ public class SceneTests
         return c.getNumber() == Card.CardNumber.Three && c.getSuit() == Card.CardSuit.Spade;
     }
 
+    static BannerView Banner()
+    {
+        return (BannerView)typeof(GameController).GetField("bannerView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Scenes.game);
+    }
+
     static bool Shown(UnityEngine.UI.Button button)
     {
         return button.gameObject.activeSelf;
@@ -316,7 +321,7 @@ public class SceneTests
     public void BannerIsCreatedAndLoaded()
     {
         Program.Command("easy");
-        BannerView banner = (BannerView)typeof(GameController).GetField("bannerView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Scenes.game);
+        BannerView banner = Banner();
         Assert.Equal((300, 50, AdPosition.TopRight), (banner.Size.Width, banner.Size.Height, banner.Position));
         Assert.NotNull(banner.Request);
     }
@@ -325,7 +330,7 @@ public class SceneTests
     public void MenuDestroysTheBannerAndLoadsTheMenu()
     {
         Program.Command("easy");
-        BannerView banner = (BannerView)typeof(GameController).GetField("bannerView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Scenes.game);
+        BannerView banner = Banner();
         Program.Command("menu");
         Assert.True(banner.Destroyed);
         Assert.Equal("MainMenu", Engine.SceneName);
