@@ -281,6 +281,26 @@ public class SceneTests
     }
 
     [Fact]
+    public void UserRunGoesOnTheTableByItsLeadingCard()
+    {
+        Program.Command("easy");
+        Scenes.player.ForceThreeOfSpades = false;
+        while (Scenes.table.CountOfTableTopNumber() > 0)
+        {
+            Scenes.table.Pass();
+        }
+        Card.CardNumber[] run = { Card.CardNumber.Four, Card.CardNumber.Two, Card.CardNumber.Three, Card.CardNumber.A, Card.CardNumber.Five };
+        for (int i = 0; i < run.Length; i++)
+        {
+            Scenes.player.getAllCards()[i].setNumber(run[i]);
+            Program.Command("click " + i);
+        }
+        Assert.True(Shown(Scenes.throwCards));
+        Scenes.player.ThrowClicked();
+        Assert.Equal((Card.CardNumber.A, 5), (Scenes.table.NumberOnTableTop(), Scenes.table.CountOfTableTopNumber()));
+    }
+
+    [Fact]
     public void RoundScoresThreeTwoOneZeroAndItsWinnerOpensTheNext()
     {
         Program.Command("medium");

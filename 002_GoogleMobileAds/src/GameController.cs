@@ -179,6 +179,7 @@ public class GameController : MonoBehaviour
     {
         if (gameOver)
         {
+            bannerView.Destroy();
             // Scene load is requested but the rest of this method still runs.
             Application.LoadLevel("MainMenu");
         }

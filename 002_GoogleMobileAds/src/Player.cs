@@ -256,6 +256,13 @@ public class Player : MonoBehaviour {
 			card.InputLocked = true;
 		}
 		List<Card> selectedCards = this.CardsSelected ();
+		// The table reads a throw by its first card, so a run goes lowest first, and the
+		// wrap-around run from A, as Update ranks it.
+		selectedCards.Sort (new Card.CardComparer ());
+		if (selectedCards.Count == 5 && selectedCards [0].getNumber () == Card.CardNumber.Three && selectedCards [3].getNumber () == Card.CardNumber.A) {
+			selectedCards.AddRange (selectedCards.GetRange (0, 3));
+			selectedCards.RemoveRange (0, 3);
+		}
 		foreach (Card card in selectedCards) {
 			cardsInHand.Remove (card);
 		}
