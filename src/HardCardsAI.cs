@@ -39,7 +39,7 @@ public class HardCardsAI : CardsAI {
             list = GetNextMove(num, 1);
             return list;
         }
-        List<Card> list2 = new List<Card>();
+        List<Card> cardToThrow = new List<Card>();
         int intNumberOnTop = (int)numberOnTop;
         if (count == 0)
             intNumberOnTop = -1;
@@ -48,50 +48,50 @@ public class HardCardsAI : CardsAI {
         for (int i = intNumberOnTop + 1; i <= 14; i++)
         {
             Card.CardNumber number = (Card.CardNumber)i;
-            List<int> list3 = this.indexOf(number);
+            List<int> index = this.indexOf(number);
 
             // This branch handles groups only; five-card plays go to the run search below. count >
             // 0 rules out matching an empty group.
-            if (list3.Count >= count && list3.Count > 0 && count < 5)
+            if (index.Count >= count && index.Count > 0 && count < 5)
             {
                 for (int j = 0; j < count; j++)
                 {
                     // The cards of the rank are drawn at random, and removing the drawn index
                     // keeps a card from being picked twice.
-                    int index = UnityEngine.Random.Range(0, list3.Count);
-                    Card card = this.cardsInHand[list3[index]];
-                    list3.RemoveAt(index);
-                    list2.Add(card);
+                    int rnd = UnityEngine.Random.Range(0, index.Count);
+                    Card card = this.cardsInHand[index[rnd]];
+                    index.RemoveAt(rnd);
+                    cardToThrow.Add(card);
                 }
-                // Cards are removed only after all are collected, because list3 holds positions in
+                // Cards are removed only after all are collected, because index holds positions in
                 // cardsInHand that an earlier removal would shift.
-                foreach (Card card in list2)
+                foreach (Card card in cardToThrow)
                 {
                     this.cardsInHand.Remove(card);
                 }
-                return list2;
+                return cardToThrow;
             }
 
             if (count == 5)
             {
                 // The run must start at this rank. Null means it cannot reach five cards.
-                list3 = GetScaleFrom(number);
-                if (list3 != null && list3.Count == 5)
+                index = GetScaleFrom(number);
+                if (index != null && index.Count == 5)
                 {
-                    for (int k = 0; k < list3.Count; k++)
+                    for (int k = 0; k < index.Count; k++)
                     {
-                        Card card2 = this.cardsInHand[list3[k]];
-                        list2.Add(card2);
+                        Card card = this.cardsInHand[index[k]];
+                        cardToThrow.Add(card);
                     }
-                    foreach (Card card3 in list2)
+                    foreach (Card card in cardToThrow)
                     {
-                        this.cardsInHand.Remove(card3);
+                        this.cardsInHand.Remove(card);
                     }
-                    return list2;
+                    return cardToThrow;
                 }
             }
         }
-        return list2;
+        return cardToThrow;
     }
 
     /// <summary>
@@ -99,109 +99,109 @@ public class HardCardsAI : CardsAI {
     /// and otherwise the three of spades alone. The list is empty when the hand holds no three.
     /// </summary>
     public override List<Card> ThrowThreeOfSpades() {
-        List<Card> list = new List<Card>();
-        List<int> list2 = this.indexOf(Card.CardNumber.Three);
-        if (list2.Count >= 4) {
+        List<Card> cardToThrow = new List<Card>();
+        List<int> index = this.indexOf(Card.CardNumber.Three);
+        if (index.Count >= 4) {
           
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
+            int rnd1 = 0;
+            int rnd2 = 0;
+            int rnd3 = 0;
+            int rnd4 = 0;
             // The break right after Remove is needed, because continuing a foreach over a list
             // changed inside it throws.
-            foreach (int current in list2) {
-                if (this.cardsInHand[current].getSuit() == Card.CardSuit.Spade) {
-                    num = current;
-                    list2.Remove(num);
+            foreach (int i in index) {
+                if (this.cardsInHand[i].getSuit() == Card.CardSuit.Spade) {
+                    rnd1 = i;
+                    index.Remove(rnd1);
                     break;
                 }
             }
-            num2 = list2[UnityEngine.Random.Range(0, list2.Count)];
-            list2.Remove(num2);
-            num3 = list2[UnityEngine.Random.Range(0, list2.Count)];
-            list2.Remove(num3);
-            num4 = list2[UnityEngine.Random.Range(0, list2.Count)];
-            list2.Remove(num4);
+            rnd2 = index[UnityEngine.Random.Range(0, index.Count)];
+            index.Remove(rnd2);
+            rnd3 = index[UnityEngine.Random.Range(0, index.Count)];
+            index.Remove(rnd3);
+            rnd4 = index[UnityEngine.Random.Range(0, index.Count)];
+            index.Remove(rnd4);
             // Card references are read before any removal, since removing shifts the indices held
-            // in num to num4.
-            Card item = this.cardsInHand[num];
-            Card item2 = this.cardsInHand[num2];
-            Card item3 = this.cardsInHand[num3];
-            Card item4 = this.cardsInHand[num4];
-            list.Add(item);
-            list.Add(item2);
-            list.Add(item3);
-            list.Add(item4);
-            this.cardsInHand.Remove(item);
-            this.cardsInHand.Remove(item2);
-            this.cardsInHand.Remove(item3);
-            this.cardsInHand.Remove(item4);
+            // in rnd1 to rnd4.
+            Card c1 = this.cardsInHand[rnd1];
+            Card c2 = this.cardsInHand[rnd2];
+            Card c3 = this.cardsInHand[rnd3];
+            Card c4 = this.cardsInHand[rnd4];
+            cardToThrow.Add(c1);
+            cardToThrow.Add(c2);
+            cardToThrow.Add(c3);
+            cardToThrow.Add(c4);
+            this.cardsInHand.Remove(c1);
+            this.cardsInHand.Remove(c2);
+            this.cardsInHand.Remove(c3);
+            this.cardsInHand.Remove(c4);
 
-            return list;
+            return cardToThrow;
         }
 
-        if (list2.Count >= 3) {
-            int num6 = 0;
-            int num7 = 0;
-            int num8 = 0;
-            foreach (int current2 in list2) {
-                if (this.cardsInHand[current2].getSuit() == Card.CardSuit.Spade) {
-                    num6 = current2;
-                    list2.Remove(num6);
+        if (index.Count >= 3) {
+            int rnd1 = 0;
+            int rnd2 = 0;
+            int rnd3 = 0;
+            foreach (int i in index) {
+                if (this.cardsInHand[i].getSuit() == Card.CardSuit.Spade) {
+                    rnd1 = i;
+                    index.Remove(rnd1);
                     break;
                 }
             }
-            num7 = list2[UnityEngine.Random.Range(0, list2.Count)];
-            list2.Remove(num7);
-            num8 = list2[UnityEngine.Random.Range(0, list2.Count)];
-            list2.Remove(num8);
-            Card item5 = this.cardsInHand[num6];
-            Card item6 = this.cardsInHand[num7];
-            Card item7 = this.cardsInHand[num8];
-            list.Add(item5);
-            list.Add(item6);
-            list.Add(item7);
-            this.cardsInHand.Remove(item5);
-            this.cardsInHand.Remove(item6);
-            this.cardsInHand.Remove(item7);
-            return list;
+            rnd2 = index[UnityEngine.Random.Range(0, index.Count)];
+            index.Remove(rnd2);
+            rnd3 = index[UnityEngine.Random.Range(0, index.Count)];
+            index.Remove(rnd3);
+            Card c1 = this.cardsInHand[rnd1];
+            Card c2 = this.cardsInHand[rnd2];
+            Card c3 = this.cardsInHand[rnd3];
+            cardToThrow.Add(c1);
+            cardToThrow.Add(c2);
+            cardToThrow.Add(c3);
+            this.cardsInHand.Remove(c1);
+            this.cardsInHand.Remove(c2);
+            this.cardsInHand.Remove(c3);
+            return cardToThrow;
         }
 
-        if (list2.Count >= 2) {
+        if (index.Count >= 2) {
             // Random.Range with int bounds excludes the maximum, so this is a coin flip of 0 or 1.
-            int num9 = UnityEngine.Random.Range(0, 2);
-            if (num9 > 0) {
-                int num10 = 0;
-                int num11 = 0;
-                foreach (int current3 in list2) {
-                    if (this.cardsInHand[current3].getSuit() == Card.CardSuit.Spade) {
-                        num10 = current3;
-                        list2.Remove(num10);
+            int coin = UnityEngine.Random.Range(0, 2);
+            if (coin > 0) {
+                int rnd1 = 0;
+                int rnd2 = 0;
+                foreach (int i in index) {
+                    if (this.cardsInHand[i].getSuit() == Card.CardSuit.Spade) {
+                        rnd1 = i;
+                        index.Remove(rnd1);
                         break;
                     }
                 }
-                num11 = list2[UnityEngine.Random.Range(0, list2.Count)];
-                list2.Remove(num11);
-                Card item8 = this.cardsInHand[num10];
-                Card item9 = this.cardsInHand[num11];
-                list.Add(item8);
-                list.Add(item9);
-                this.cardsInHand.Remove(item8);
-                this.cardsInHand.Remove(item9);
-                return list;
+                rnd2 = index[UnityEngine.Random.Range(0, index.Count)];
+                index.Remove(rnd2);
+                Card c1 = this.cardsInHand[rnd1];
+                Card c2 = this.cardsInHand[rnd2];
+                cardToThrow.Add(c1);
+                cardToThrow.Add(c2);
+                this.cardsInHand.Remove(c1);
+                this.cardsInHand.Remove(c2);
+                return cardToThrow;
             }
         }
 
-        if (list2.Count >= 1) {
-            int num12 = list2.Find(i => this.cardsInHand[i].getSuit() == Card.CardSuit.Spade);
-            list2.Remove(num12);
-            Card item10 = this.cardsInHand[num12];
-            list.Add(item10);
-            this.cardsInHand.Remove(item10);
-            return list;
+        if (index.Count >= 1) {
+            int rnd1 = index.Find(i => this.cardsInHand[i].getSuit() == Card.CardSuit.Spade);
+            index.Remove(rnd1);
+            Card c1 = this.cardsInHand[rnd1];
+            cardToThrow.Add(c1);
+            this.cardsInHand.Remove(c1);
+            return cardToThrow;
         }
 
-        return list;
+        return cardToThrow;
     }
 
     /// <summary>

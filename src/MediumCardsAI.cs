@@ -28,7 +28,7 @@ public class MediumCardsAI : CardsAI {
             return list;
         }
 
-        List<Card> list2 = new List<Card>();
+        List<Card> cardToThrow = new List<Card>();
 
         // Separate coin flips decide passing: half the time on a run to beat, and likewise on a
         // four or a three. Random.Range(0, 2) returns 0 or 1, and an empty list means pass.
@@ -36,17 +36,17 @@ public class MediumCardsAI : CardsAI {
 
         if (pass == 0 && count == 5)
         {
-            return list2;
+            return cardToThrow;
         }
         pass = UnityEngine.Random.Range(0, 2);
         if (pass == 0 && count == 4)
         {
-            return list2;
+            return cardToThrow;
         }
         pass = UnityEngine.Random.Range(0, 2);
         if (pass == 0 && count == 3)
         {
-            return list2;
+            return cardToThrow;
         }
         int intNumberOnTop = (int)numberOnTop;
         if (count == 0) intNumberOnTop = -1;
@@ -54,44 +54,44 @@ public class MediumCardsAI : CardsAI {
         for (int i = intNumberOnTop + 1; i <= 14; i++)
         {
             Card.CardNumber number = (Card.CardNumber)i;
-            List<int> list3 = this.indexOf(number);
-            if (list3.Count >= count && list3.Count > 0 && count < 5)
+            List<int> index = this.indexOf(number);
+            if (index.Count >= count && index.Count > 0 && count < 5)
             {
                 for (int j = 0; j < count; j++)
                 {
-                    int index = UnityEngine.Random.Range(0, list3.Count);
-                    Card card = this.cardsInHand[list3[index]];
-                    list3.RemoveAt(index);
-                    list2.Add(card);
+                    int rnd = UnityEngine.Random.Range(0, index.Count);
+                    Card card = this.cardsInHand[index[rnd]];
+                    index.RemoveAt(rnd);
+                    cardToThrow.Add(card);
                 }
-                // Removal waits until all cards are picked, because list3 holds hand positions
+                // Removal waits until all cards are picked, because index holds hand positions
                 // that removal would shift.
-                foreach (Card card in list2)
+                foreach (Card card in cardToThrow)
                 {
                     this.cardsInHand.Remove(card);
                 }
-                return list2;
+                return cardToThrow;
             }
 
             if (count == 5)
             {
-                list3 = GetScaleFrom(number);
-                if (list3 != null && list3.Count == 5)
+                index = GetScaleFrom(number);
+                if (index != null && index.Count == 5)
                 {
-                    for (int k = 0; k < list3.Count; k++)
+                    for (int k = 0; k < index.Count; k++)
                     {
-                        Card card2 = this.cardsInHand[list3[k]];
-                        list2.Add(card2);
+                        Card card = this.cardsInHand[index[k]];
+                        cardToThrow.Add(card);
                     }
-                    foreach (Card card3 in list2)
+                    foreach (Card card in cardToThrow)
                     {
-                        this.cardsInHand.Remove(card3);
+                        this.cardsInHand.Remove(card);
                     }
-                    return list2;
+                    return cardToThrow;
                 }
             }
         }
-        return list2;
+        return cardToThrow;
     }
 
     /// <summary>
@@ -102,83 +102,83 @@ public class MediumCardsAI : CardsAI {
     public override List<Card> ThrowThreeOfSpades()
     {
 
-        List<Card> list = new List<Card>();
-        List<int> list2 = this.indexOf(Card.CardNumber.Three);
-        if (list2.Count >= 3)
+        List<Card> cardToThrow = new List<Card>();
+        List<int> index = this.indexOf(Card.CardNumber.Three);
+        if (index.Count >= 3)
         {
-            int num5 = UnityEngine.Random.Range(0, 2);
-            if (num5 > 0)
+            int coin = UnityEngine.Random.Range(0, 2);
+            if (coin > 0)
             {
-                int num6 = 0;
-                int num7 = 0;
-                int num8 = 0;
+                int rnd1 = 0;
+                int rnd2 = 0;
+                int rnd3 = 0;
                 // The break must follow Remove, because continuing a foreach after changing the
                 // list throws.
-                foreach (int current2 in list2)
+                foreach (int i in index)
                 {
-                    if (this.cardsInHand[current2].getSuit() == Card.CardSuit.Spade)
+                    if (this.cardsInHand[i].getSuit() == Card.CardSuit.Spade)
                     {
-                        num6 = current2;
-                        list2.Remove(num6);
+                        rnd1 = i;
+                        index.Remove(rnd1);
                         break;
                     }
                 }
-                num7 = list2[UnityEngine.Random.Range(0, list2.Count)];
-                list2.Remove(num7);
-                num8 = list2[UnityEngine.Random.Range(0, list2.Count)];
-                list2.Remove(num8);
+                rnd2 = index[UnityEngine.Random.Range(0, index.Count)];
+                index.Remove(rnd2);
+                rnd3 = index[UnityEngine.Random.Range(0, index.Count)];
+                index.Remove(rnd3);
                 // Cards are read before removal so the stored indices stay valid.
-                Card item5 = this.cardsInHand[num6];
-                Card item6 = this.cardsInHand[num7];
-                Card item7 = this.cardsInHand[num8];
-                list.Add(item5);
-                list.Add(item6);
-                list.Add(item7);
-                this.cardsInHand.Remove(item5);
-                this.cardsInHand.Remove(item6);
-                this.cardsInHand.Remove(item7);
-                return list;
+                Card c1 = this.cardsInHand[rnd1];
+                Card c2 = this.cardsInHand[rnd2];
+                Card c3 = this.cardsInHand[rnd3];
+                cardToThrow.Add(c1);
+                cardToThrow.Add(c2);
+                cardToThrow.Add(c3);
+                this.cardsInHand.Remove(c1);
+                this.cardsInHand.Remove(c2);
+                this.cardsInHand.Remove(c3);
+                return cardToThrow;
             }
         }
 
-        if (list2.Count >= 2)
+        if (index.Count >= 2)
         {
-            int num9 = UnityEngine.Random.Range(0, 2);
-            if (num9 > 0)
+            int coin = UnityEngine.Random.Range(0, 2);
+            if (coin > 0)
             {
-                int num10 = 0;
-                int num11 = 0;
-                foreach (int current3 in list2)
+                int rnd1 = 0;
+                int rnd2 = 0;
+                foreach (int i in index)
                 {
-                    if (this.cardsInHand[current3].getSuit() == Card.CardSuit.Spade)
+                    if (this.cardsInHand[i].getSuit() == Card.CardSuit.Spade)
                     {
-                        num10 = current3;
-                        list2.Remove(num10);
+                        rnd1 = i;
+                        index.Remove(rnd1);
                         break;
                     }
                 }
-                num11 = list2[UnityEngine.Random.Range(0, list2.Count)];
-                list2.Remove(num11);
-                Card item8 = this.cardsInHand[num10];
-                Card item9 = this.cardsInHand[num11];
-                list.Add(item8);
-                list.Add(item9);
-                this.cardsInHand.Remove(item8);
-                this.cardsInHand.Remove(item9);
-                return list;
+                rnd2 = index[UnityEngine.Random.Range(0, index.Count)];
+                index.Remove(rnd2);
+                Card c1 = this.cardsInHand[rnd1];
+                Card c2 = this.cardsInHand[rnd2];
+                cardToThrow.Add(c1);
+                cardToThrow.Add(c2);
+                this.cardsInHand.Remove(c1);
+                this.cardsInHand.Remove(c2);
+                return cardToThrow;
             }
         }
 
-        if (list2.Count >= 1)
+        if (index.Count >= 1)
         {
-            int num12 = list2.Find(i => this.cardsInHand[i].getSuit() == Card.CardSuit.Spade);
-            list2.Remove(num12);
-            Card item10 = this.cardsInHand[num12];
-            list.Add(item10);
-            this.cardsInHand.Remove(item10);
-            return list;
+            int rnd1 = index.Find(i => this.cardsInHand[i].getSuit() == Card.CardSuit.Spade);
+            index.Remove(rnd1);
+            Card c1 = this.cardsInHand[rnd1];
+            cardToThrow.Add(c1);
+            this.cardsInHand.Remove(c1);
+            return cardToThrow;
         }
-        return list;
+        return cardToThrow;
     }
     private List<int> indexOf(Card.CardNumber number)
     {
