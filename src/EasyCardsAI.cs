@@ -15,7 +15,7 @@ public class EasyCardsAI : CardsAI {
         
 
         int start = (int)numberOnTop;
-        int end = 14;
+        int end = (int)Card.CardNumber.Red_Joker;
 
         // Count 0 means an empty table: any number may be played, starting the search from the
         // highest.

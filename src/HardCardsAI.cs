@@ -45,7 +45,7 @@ public class HardCardsAI : CardsAI {
             intNumberOnTop = -1;
         // Ranks are tried upward from just above the top card, so the cheapest beating play is
         // chosen. Example: top rank 4 with count 2 searches ranks 5 through 14.
-        for (int i = intNumberOnTop + 1; i <= 14; i++)
+        for (int i = intNumberOnTop + 1; i <= (int)Card.CardNumber.Red_Joker; i++)
         {
             Card.CardNumber number = (Card.CardNumber)i;
             List<int> index = this.indexOf(number);

@@ -51,7 +51,7 @@ public class MediumCardsAI : CardsAI {
         int intNumberOnTop = (int)numberOnTop;
         if (count == 0) intNumberOnTop = -1;
         // The cheapest beating rank comes first, from just above the top card.
-        for (int i = intNumberOnTop + 1; i <= 14; i++)
+        for (int i = intNumberOnTop + 1; i <= (int)Card.CardNumber.Red_Joker; i++)
         {
             Card.CardNumber number = (Card.CardNumber)i;
             List<int> index = this.indexOf(number);
