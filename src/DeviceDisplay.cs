@@ -6,9 +6,7 @@ public class DeviceDisplay : MonoBehaviour {
   /// </summary>
   public static int scaleFactor {
     get {
-      var x = 1;
-
-      return x;
+      return 1;
     }
   }
 }

@@ -69,9 +69,9 @@ public class GameController : MonoBehaviour
 	{
 		public override int Compare(PlayerPoints x, PlayerPoints y)
 		{
-			bool greaterOrEqual = (x.score > y.score) ;
+			bool isGreater = (x.score > y.score) ;
 			
-			if(greaterOrEqual)
+			if(isGreater)
 			{
 				return -1;
 			}

@@ -185,8 +185,8 @@ public class Player : MonoBehaviour {
 					currentBigestNum = Card.CardNumber.A;
 				}
 			
-				// Enum values order the ranks, so comparing them as ints compares rank.
-				if ((int)currentBigestNum > (int)tableTopNumber) {
+				// Enum values order the ranks, so comparing them compares rank.
+				if (currentBigestNum > tableTopNumber) {
 					for (int i = 1; i < listSelectedCards.Count; i++) {
 						bool isCyclicScale = false;
 						if (last == Card.CardNumber.Five && listSelectedCards [i].getNumber () == Card.CardNumber.A) {
